@@ -48,7 +48,7 @@ public class MainGameUI : MonoBehaviour
     public virtual void Start()
     {
         // The life bar fills in thirds of a three-life maximum.
-        life_Fill.SendMessage("setFillValue", (3 - Player.life) * 0.333f);
+        life_Fill.SendMessage("setFillValue", Player.life * 0.333f);
         hurtScreen.SetActiveRecursively((bool)false);
         itemIcon1.SetActiveRecursively((bool)false);
         itemIcon2.SetActiveRecursively((bool)false);
@@ -61,6 +61,7 @@ public class MainGameUI : MonoBehaviour
         pausePanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)pausePanel.transform.localPosition.y, (float)pausePanel.transform.localPosition.z);
         rankListPanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)rankListPanel.transform.localPosition.y, (float)rankListPanel.transform.localPosition.z);
         gameOverPanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)gameOverPanel.transform.localPosition.y, (float)gameOverPanel.transform.localPosition.z);
+        Player.resetGame();
     }
 
     public virtual void onRateClick()
@@ -279,6 +280,7 @@ public class MainGameUI : MonoBehaviour
     public virtual void gameOver()
     {
         Player.gameState = Constant.State_Gameover;
+        GameConfig.saveScore(Player.getCurScore());
         gameOverPanel.SetActiveRecursively((bool)true);
         float local_6;
         local_6 = 0;
