@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Test screen with one full-width button per ad call; the buttons have no actions yet.
+/// Test screen with one full-width button per ad call, each making its call through AdunionIns.
 /// </summary>
 public class AdunionEntry : MonoBehaviour
 {
@@ -14,6 +14,7 @@ public class AdunionEntry : MonoBehaviour
 
     void Awake()
     {
+        AdunionIns.Instance.InitAdunionInsCs();
     }
 
     void Start()
@@ -26,26 +27,32 @@ public class AdunionEntry : MonoBehaviour
         if (GUILayout.Button("Show game start ad", GUILayout.Height(80),
                             GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowFullScreenAdCs("start");
         }
         if (GUILayout.Button("Show game pause ad", GUILayout.Height(80),
                               GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowFullScreenAdCs("pause");
         }
         if (GUILayout.Button("Show game exit ad", GUILayout.Height(80),
                               GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowFullScreenAdCs("exit");
         }
         if (GUILayout.Button("Show game gift", GUILayout.Height(80),
                              GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowFullScreenAdCs("gift");
         }
         if (GUILayout.Button("Show default", GUILayout.Height(80),
                              GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowFullScreenAdCs("default");
         }
         if (GUILayout.Button("Show banner ad", GUILayout.Height(80),
                              GUILayout.Width(Screen.width)))
         {
+            AdunionIns.Instance.ShowBannerAdCs(AdUnionBannerPos.POS_MID_BOTTOM);
         }
 
         GUILayout.Label("Joymeng adunion for unity.");
