@@ -41,8 +41,7 @@ namespace UnityEngine
         /// <summary>Back to no objects, no prefs, no calls and time 0.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToArray())
-                Object.Destroy(g);
+            DestroyAll();
             coroutines.Clear();
             drawn.Clear();
             androidCalls.Clear();
@@ -52,10 +51,15 @@ namespace UnityEngine
             PlayerPrefs.Open(null);
         }
 
-        internal static void Load(int level)
+        private static void DestroyAll()
         {
             foreach (GameObject g in objects.ToArray())
                 Object.Destroy(g);
+        }
+
+        internal static void Load(int level)
+        {
+            DestroyAll();
             loading = true;
             try
             {
