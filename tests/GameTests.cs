@@ -305,8 +305,10 @@ public class GameTests
         Send("getMegnet");
         Assert.False(ui.itemIcon1.activeInHierarchy);
         Assert.True(ui.itemIcon2.activeInHierarchy);
+        Assert.False(SoundManager.sources[SoundManager.DIDI].isPlaying);
         Host.Wait(9.8f);
         Assert.True(ui.itemIcon2.activeInHierarchy);
+        Assert.True(SoundManager.sources[SoundManager.DIDI].isPlaying);
         Host.Wait(0.2f);
         Assert.False(ui.itemIcon2.activeInHierarchy);
         ui.getHitScore(new Vector3(300, 500, 0));

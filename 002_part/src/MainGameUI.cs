@@ -214,7 +214,7 @@ public class MainGameUI : MonoBehaviour
                 coin_label.SendMessage("setText", "x" + Player.coins);
                 speed_label.SendMessage("setText", Math.Round(local_1).ToString());
                 frameTime = (float)0;
-                if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 12 && Time.time - Player.powerupTime < 10)
+                if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 7 && Time.time - Player.powerupTime < 10)
                 {
                     frame++;
                     SoundManager.playSound(SoundManager.DIDI);
