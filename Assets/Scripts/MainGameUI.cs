@@ -39,28 +39,28 @@ public class MainGameUI : MonoBehaviour
         float scl_x;
         float scl_y;
         //适配屏幕
-        scl_x = ((float)UnityEngine.Screen.width / 480f);
-        gameObject.transform.localScale = new Vector3((float)scl_x, (float)gameObject.transform.localScale.y, (float)gameObject.transform.localScale.z);
-        scl_y = ((float)UnityEngine.Screen.height / 800f);
-        gameObject.transform.localScale = new Vector3((float)gameObject.transform.localScale.x, (float)scl_y, (float)gameObject.transform.localScale.z);
+        scl_x = UnityEngine.Screen.width / 480f;
+        gameObject.transform.localScale = new Vector3(scl_x, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
+        scl_y = UnityEngine.Screen.height / 800f;
+        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, scl_y, gameObject.transform.localScale.z);
     }
 
     public virtual void Start()
     {
         // The life bar fills in thirds of a three-life maximum.
         life_Fill.SendMessage("setFillValue", Player.life * 0.333f);
-        hurtScreen.SetActiveRecursively((bool)false);
-        itemIcon1.SetActiveRecursively((bool)false);
-        itemIcon2.SetActiveRecursively((bool)false);
-        pausePanel.SetActiveRecursively((bool)false);
-        rankListPanel.SetActiveRecursively((bool)false);
-        gameOverPanel.SetActiveRecursively((bool)false);
-        readyPanel.SetActiveRecursively((bool)false);
-        touchTips.SetActiveRecursively((bool)false);
+        hurtScreen.SetActiveRecursively(false);
+        itemIcon1.SetActiveRecursively(false);
+        itemIcon2.SetActiveRecursively(false);
+        pausePanel.SetActiveRecursively(false);
+        rankListPanel.SetActiveRecursively(false);
+        gameOverPanel.SetActiveRecursively(false);
+        readyPanel.SetActiveRecursively(false);
+        touchTips.SetActiveRecursively(false);
         // Side panels wait off screen one screen width to the right and slide in when shown.
-        pausePanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)pausePanel.transform.localPosition.y, (float)pausePanel.transform.localPosition.z);
-        rankListPanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)rankListPanel.transform.localPosition.y, (float)rankListPanel.transform.localPosition.z);
-        gameOverPanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)gameOverPanel.transform.localPosition.y, (float)gameOverPanel.transform.localPosition.z);
+        pausePanel.transform.localPosition = new Vector3(UnityEngine.Screen.width, pausePanel.transform.localPosition.y, pausePanel.transform.localPosition.z);
+        rankListPanel.transform.localPosition = new Vector3(UnityEngine.Screen.width, rankListPanel.transform.localPosition.y, rankListPanel.transform.localPosition.z);
+        gameOverPanel.transform.localPosition = new Vector3(UnityEngine.Screen.width, gameOverPanel.transform.localPosition.y, gameOverPanel.transform.localPosition.z);
         Player.resetGame();
     }
 
@@ -101,7 +101,7 @@ public class MainGameUI : MonoBehaviour
     {
         if (Player.gameState == Constant.State_Pause)
         {
-            pausePanel.SetActiveRecursively((bool)true);
+            pausePanel.SetActiveRecursively(true);
             Hashtable pauseHash = new Hashtable();
             pauseHash.Add("x", 0);
             pauseHash.Add("time", 0.5f);
@@ -109,7 +109,7 @@ public class MainGameUI : MonoBehaviour
         }
         else if (Player.gameState == Constant.State_Gameover)
         {
-            gameOverPanel.SetActiveRecursively((bool)true);
+            gameOverPanel.SetActiveRecursively(true);
             Hashtable overHash = new Hashtable();
             overHash.Add("x", 0);
             overHash.Add("time", 0.5f);
@@ -119,13 +119,13 @@ public class MainGameUI : MonoBehaviour
         rankHash.Add("x", UnityEngine.Screen.width);
         rankHash.Add("time", 0.5f);
         iTween.moveTo(rankListPanel, rankHash);
-        yield return new WaitForSeconds((float)0.6f);
-        rankListPanel.SetActiveRecursively((bool)false);
+        yield return new WaitForSeconds(0.6f);
+        rankListPanel.SetActiveRecursively(false);
     }
 
     public virtual void onScoreClick()
     {
-        rankListPanel.SetActiveRecursively((bool)true);
+        rankListPanel.SetActiveRecursively(true);
         if (Player.gameState == Constant.State_Pause)
         {
             // The current panel slides off to the left while the ranking panel enters from the
@@ -162,24 +162,22 @@ public class MainGameUI : MonoBehaviour
     public virtual void gamePause()
     {
         // Pause shows its panel at once without a slide.
-        pausePanel.SetActiveRecursively((bool)true);
-        float local_4;
-        local_4 = 0;
-        pausePanel.transform.localPosition = new Vector3((float)local_4, (float)pausePanel.transform.localPosition.y, (float)pausePanel.transform.localPosition.z);
+        pausePanel.SetActiveRecursively(true);
+        pausePanel.transform.localPosition = new Vector3(0, pausePanel.transform.localPosition.y, pausePanel.transform.localPosition.z);
     }
 
     public virtual void gameResurm()
     {
-        pausePanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)pausePanel.transform.localPosition.y, (float)pausePanel.transform.localPosition.z);
-        pausePanel.SetActiveRecursively((bool)false);
+        pausePanel.transform.localPosition = new Vector3(UnityEngine.Screen.width, pausePanel.transform.localPosition.y, pausePanel.transform.localPosition.z);
+        pausePanel.SetActiveRecursively(false);
     }
 
 
     public virtual void onAgainClick()
     {
         Player.resetGame();
-        gameOverPanel.transform.localPosition = new Vector3((float)UnityEngine.Screen.width, (float)gameOverPanel.transform.localPosition.y, (float)gameOverPanel.transform.localPosition.z);
-        gameOverPanel.SetActiveRecursively((bool)false);
+        gameOverPanel.transform.localPosition = new Vector3(UnityEngine.Screen.width, gameOverPanel.transform.localPosition.y, gameOverPanel.transform.localPosition.z);
+        gameOverPanel.SetActiveRecursively(false);
     }
 
     public virtual void Update()
@@ -193,27 +191,27 @@ public class MainGameUI : MonoBehaviour
 
             frameTime += Time.deltaTime;
             // Dashboard values refresh about 30 times a second rather than every frame.
-            if (frameTime >= (float)0.033333335f)
+            if (frameTime >= 0.033333335f)
             {
                 // Speed is the ratio times 100 with a small jitter that is dropped while
                 // invincible.
-                float local_1 = (float)(Player.getRatio() * 100f + (!Player.invincible ? UnityEngine.Random.Range(-1, 1) : 0));
+                float speed = Player.getRatio() * 100f + (!Player.invincible ? UnityEngine.Random.Range(-1, 1) : 0);
                 // Mapped to a 0-1 gauge over 320 units, and the needle turns up to 150 degrees
                 // clockwise; e.g. 160 gives 0.5 and -75 degrees.
-                float local_2 = local_1 / 320f;
-                float local_3 = -local_2 * 150;
-                arrow.transform.localEulerAngles = new Vector3((float)arrow.transform.localEulerAngles.x, (float)arrow.transform.localEulerAngles.y, (float)local_3);//跑车指针
+                float gauge = speed / 320f;
+                float needleAngle = -gauge * 150;
+                arrow.transform.localEulerAngles = new Vector3(arrow.transform.localEulerAngles.x, arrow.transform.localEulerAngles.y, needleAngle);//跑车指针
 
 
-                left_Fill.SendMessage("setFillValue", local_2);
-                right_Fill.SendMessage("setFillValue", local_2);
+                left_Fill.SendMessage("setFillValue", gauge);
+                right_Fill.SendMessage("setFillValue", gauge);
                 life_Fill.SendMessage("setFillValue", Player.life * 0.333f);
                 score_label.SendMessage("setText", Player.getCurScore().ToString());
                 time_label.SendMessage("setText", Math.Round(Player.time).ToString());
                 dis_label.SendMessage("setText", Player.distance.ToString());
                 coin_label.SendMessage("setText", "x" + Player.coins);
-                speed_label.SendMessage("setText", Math.Round(local_1).ToString());
-                frameTime = (float)0;
+                speed_label.SendMessage("setText", Math.Round(speed).ToString());
+                frameTime = 0;
                 if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 7 && Time.time - Player.powerupTime < 10)
                 {
                     frame++;
@@ -224,9 +222,9 @@ public class MainGameUI : MonoBehaviour
             }
 
             if (Player.getHurt)
-                hurtScreen.SetActiveRecursively((bool)true);
+                hurtScreen.SetActiveRecursively(true);
             else
-                hurtScreen.SetActiveRecursively((bool)false);
+                hurtScreen.SetActiveRecursively(false);
         }
 
     }
@@ -235,15 +233,14 @@ public class MainGameUI : MonoBehaviour
     {
         // Shifts the point by half the 480x800 layout, e.g. (300,500) becomes (60,100); the tip is
         // then placed 10 units higher.
-        p -= new Vector3((float)240, (float)400, (float)0);
-        p.z = (float)0;
+        p -= new Vector3(240, 400, 0);
+        p.z = 0;
         GameObject go = (GameObject)UnityEngine.Object.Instantiate(addScoreTip, Vector3.zero, Quaternion.identity);
         go.transform.parent = mainGamePanel.transform;
-        go.transform.localScale = new Vector3((float)32, go.transform.localScale.y, go.transform.localScale.z);
-        go.transform.localScale = new Vector3((float)go.transform.localScale.x, (float)32, (float)go.transform.localScale.z);
-        int local_7 = 1;
-        go.transform.localScale = new Vector3((float)go.transform.localScale.x, go.transform.localScale.y, local_7);
-        go.transform.localPosition = p - new Vector3((float)0, (float)-10, (float)0);
+        go.transform.localScale = new Vector3(32, go.transform.localScale.y, go.transform.localScale.z);
+        go.transform.localScale = new Vector3(go.transform.localScale.x, 32, go.transform.localScale.z);
+        go.transform.localScale = new Vector3(go.transform.localScale.x, go.transform.localScale.y, 1);
+        go.transform.localPosition = p - new Vector3(0, -10, 0);
     }
 
     public virtual void onEscClick()
@@ -261,17 +258,15 @@ public class MainGameUI : MonoBehaviour
     public virtual IEnumerator gameStart()
     {
         SoundManager.stopAllSound();
-        readyPanel.SetActiveRecursively((bool)true);
-        int local_5;
-        local_5 = 0;
-        readyPanel.transform.localPosition = new Vector3((float)local_5, (float)readyPanel.transform.localPosition.y, (float)readyPanel.transform.localPosition.z);
+        readyPanel.SetActiveRecursively(true);
+        readyPanel.transform.localPosition = new Vector3(0, readyPanel.transform.localPosition.y, readyPanel.transform.localPosition.z);
         SoundManager.playSound(SoundManager.SOUND321);
-        yield return new WaitForSeconds((float)4);
-        mainGamePanel.SetActiveRecursively((bool)true);
-        itemIcon1.SetActiveRecursively((bool)false);
-        itemIcon2.SetActiveRecursively((bool)false);
-        touchTips.SetActiveRecursively((bool)false);
-        readyPanel.SetActiveRecursively((bool)false);
+        yield return new WaitForSeconds(4);
+        mainGamePanel.SetActiveRecursively(true);
+        itemIcon1.SetActiveRecursively(false);
+        itemIcon2.SetActiveRecursively(false);
+        touchTips.SetActiveRecursively(false);
+        readyPanel.SetActiveRecursively(false);
         // Race time is measured from here, after the countdown.
         Player.gameTime = Time.time;
         Player.gameState = Constant.State_Normal;
@@ -281,10 +276,8 @@ public class MainGameUI : MonoBehaviour
     {
         Player.gameState = Constant.State_Gameover;
         GameConfig.saveScore(Player.getCurScore());
-        gameOverPanel.SetActiveRecursively((bool)true);
-        float local_6;
-        local_6 = 0;
-        gameOverPanel.transform.localPosition = new Vector3((float)local_6, (float)gameOverPanel.transform.localPosition.y, (float)gameOverPanel.transform.localPosition.z);
+        gameOverPanel.SetActiveRecursively(true);
+        gameOverPanel.transform.localPosition = new Vector3(0, gameOverPanel.transform.localPosition.y, gameOverPanel.transform.localPosition.z);
     }
 
     /// <summary>
@@ -294,20 +287,20 @@ public class MainGameUI : MonoBehaviour
     {
         Player.powerup_invisible = true;
         Player.powerupTime = Time.time;
-        itemIcon1.SetActiveRecursively((bool)true);
-        itemIcon2.SetActiveRecursively((bool)false);
-        yield return new WaitForSeconds((float)10);
-        itemIcon1.SetActiveRecursively((bool)false);
+        itemIcon1.SetActiveRecursively(true);
+        itemIcon2.SetActiveRecursively(false);
+        yield return new WaitForSeconds(10);
+        itemIcon1.SetActiveRecursively(false);
     }
 
     public virtual IEnumerator getMegnet()
     {
         Player.powerup_megnet = true;
         Player.powerupTime = Time.time;
-        itemIcon1.SetActiveRecursively((bool)false);
-        itemIcon2.SetActiveRecursively((bool)true);
-        yield return new WaitForSeconds((float)10);
-        itemIcon2.SetActiveRecursively((bool)false);
+        itemIcon1.SetActiveRecursively(false);
+        itemIcon2.SetActiveRecursively(true);
+        yield return new WaitForSeconds(10);
+        itemIcon2.SetActiveRecursively(false);
     }
 
     public virtual void Main()
