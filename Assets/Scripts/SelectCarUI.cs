@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -27,10 +26,10 @@ public class SelectCarUI : MonoBehaviour
         float scl_x;
         float scl_y;
         //适配屏幕
-        scl_x = ((float)UnityEngine.Screen.width / 480f);
-        gameObject.transform.localScale = new Vector3((float)scl_x, (float)gameObject.transform.localScale.y, (float)gameObject.transform.localScale.z);
-        scl_y = ((float)UnityEngine.Screen.height / 800f);
-        gameObject.transform.localScale = new Vector3((float)gameObject.transform.localScale.x, (float)scl_y, (float)gameObject.transform.localScale.z);
+        scl_x = UnityEngine.Screen.width / 480f;
+        gameObject.transform.localScale = new Vector3(scl_x, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
+        scl_y = UnityEngine.Screen.height / 800f;
+        gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, scl_y, gameObject.transform.localScale.z);
     }
 
     public virtual void Start()
@@ -73,16 +72,16 @@ public class SelectCarUI : MonoBehaviour
     /// </summary>
     private bool checkCoins()
     {
-        object local_16 = AssetsManager.carData[Carshower.selecetIndex];
-        if (!(local_16 is CarModel)) local_16 = Boo.Lang.Runtime.RuntimeServices.Coerce(local_16, typeof(CarModel));
-        CarModel local_17 = (CarModel)local_16;
-        if (local_17 == null)
+        object entry = AssetsManager.carData[Carshower.selecetIndex];
+        if (!(entry is CarModel)) entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(CarModel));
+        CarModel car = (CarModel)entry;
+        if (car == null)
             return false;
-        int local_26 = PlayerPrefs.GetInt("coins");
-        if (local_26 >= UnityBuiltins.parseInt(local_17.price))
+        int coins = PlayerPrefs.GetInt("coins");
+        if (coins >= UnityBuiltins.parseInt(car.price))
         {
-            local_26 -= UnityBuiltins.parseInt(local_17.price);
-            PlayerPrefs.SetInt("coins", local_26);
+            coins -= UnityBuiltins.parseInt(car.price);
+            PlayerPrefs.SetInt("coins", coins);
             return true;
         }
         return false;
@@ -92,9 +91,9 @@ public class SelectCarUI : MonoBehaviour
     {
         if (AssetsManager.carData == null)
             yield break;
-        object local_56 = AssetsManager.carData[Carshower.selecetIndex];
-        if (!(local_56 is CarModel)) local_56 = Boo.Lang.Runtime.RuntimeServices.Coerce(local_56, typeof(CarModel));
-        CarModel carData = (CarModel)local_56;
+        object entry = AssetsManager.carData[Carshower.selecetIndex];
+        if (!(entry is CarModel)) entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(CarModel));
+        CarModel carData = (CarModel)entry;
         if (carData == null)
             yield break;
         // Car stats are shown as fill bars in fifths, e.g. a stat of 3 fills 0.6.
@@ -111,18 +110,18 @@ public class SelectCarUI : MonoBehaviour
         {
             if (num <= Points.Length)
             {
-                locks[(int)((num - 1))].SetActiveRecursively(!AssetsManager.carIsLock(num));
+                locks[num - 1].SetActiveRecursively(!AssetsManager.carIsLock(num));
                 if (num == Carshower.selecetIndex)
                 {
                     Play_Button.SetActiveRecursively(AssetsManager.carIsLock(num));
                     Buy_Button.SetActiveRecursively(!AssetsManager.carIsLock(num));
-                    names[(int)((num - 1))].SetActiveRecursively(AssetsManager.carIsLock(num));
-                    Points[(int)((num - 1))].SetActiveRecursively(true);
+                    names[num - 1].SetActiveRecursively(AssetsManager.carIsLock(num));
+                    Points[num - 1].SetActiveRecursively(true);
                 }
                 else
                 {
-                    names[(int)((num - 1))].SetActiveRecursively(false);
-                    Points[(int)((num - 1))].SetActiveRecursively(false);
+                    names[num - 1].SetActiveRecursively(false);
+                    Points[num - 1].SetActiveRecursively(false);
                 }
                 num++;
                 continue;
