@@ -3,7 +3,7 @@ using UnityEngine;
 public class AdunionIns
 {
 
-	private static AdunionIns mInstrance = null;
+	private static AdunionIns mInstance = null;
 
 	private AndroidJavaClass mAdUnionCls = null;
     private AndroidJavaClass linkTool = null;
@@ -25,11 +25,11 @@ public class AdunionIns
 	{
 		get{
 			// Lazy creation with no lock; calls are expected from the Unity main thread.
-			if(mInstrance == null)
+			if(mInstance == null)
 			{
-				mInstrance = new AdunionIns();
+				mInstance = new AdunionIns();
 			}
-			return mInstrance;
+			return mInstance;
 		}
 	}
 	
