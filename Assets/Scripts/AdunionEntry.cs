@@ -6,7 +6,7 @@ using UnityEngine;
 public class AdunionEntry : MonoBehaviour
 {
     /// <summary>
-    /// These timing fields are never read or written in the shown code.
+    /// These timing fields are never read or written.
     /// </summary>
     private long mPreTime;
     private long mCurTime;
